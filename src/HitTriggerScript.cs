@@ -39,7 +39,7 @@ public class HitTriggerScript : MonoBehaviour {
 				reset = true;
 
                 // Unity cannot start a coroutine on an inactive object.
-                if (this.gameObject.activeSelf)
+                if (this.gameObject.activeInHierarchy)
                     StartCoroutine(Reset_Collider());
 			}
 		}
