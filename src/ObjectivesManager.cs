@@ -410,7 +410,7 @@ public class ObjectivesManager : MonoBehaviour {
                 Invoke("HideWaveDialogue", 2);
                 break;
             case 7:
-                GameConstants.waveText = "Final Wave!";
+                GameConstants.waveText = "Wave 3!";
                 controlsManager.UnHideWaveDialogue();
                 Invoke("HideWaveDialogue", 2);
                 levelObject.transform.GetChild(3).gameObject.SetActive(true);
