@@ -44,7 +44,7 @@ namespace UnityEngine
 			copy.transform.rotation = rotation;
 			copy.transform.parent = parent;
 			if (copy.activeInHierarchy)
-				copy.Activate();
+				copy.Propagate(true);
 			return copy;
 		}
 
@@ -99,28 +99,21 @@ namespace UnityEngine
 			bool wasActive = activeInHierarchy;
 			activeSelf = value;
 			if (wasActive != activeInHierarchy)
+				Propagate(value);
+		}
+
+		/// <summary>Tells this object and its active children that they became active or inactive in the hierarchy.</summary>
+		internal void Propagate(bool active)
+		{
+			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
 			{
-				if (value)
-					Activate();
+				if (active)
+					behaviour.Activated();
 				else
-					Deactivate();
+					behaviour.Deactivated();
 			}
-		}
-
-		internal void Activate()
-		{
-			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
-				behaviour.Activated();
 			foreach (Transform child in transform.children.Where(c => c.gameObject.activeSelf).ToList())
-				child.gameObject.Activate();
-		}
-
-		void Deactivate()
-		{
-			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
-				behaviour.Deactivated();
-			foreach (Transform child in transform.children.Where(c => c.gameObject.activeSelf).ToList())
-				child.gameObject.Deactivate();
+				child.gameObject.Propagate(active);
 		}
 
 		internal Component Add(Component component)
