@@ -18,7 +18,7 @@ string line;
 while ((line = Console.ReadLine()) != null)
 {
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-	EnemyController enemy = UnityEngine.Object.FindObjectsOfType<EnemyController>().FirstOrDefault(e => !e.isDead);
+	EnemyController enemy = Scene.LiveEnemies().FirstOrDefault();
 	switch (words.FirstOrDefault())
 	{
 		case "wait":
@@ -28,11 +28,10 @@ while ((line = Console.ReadLine()) != null)
 				Console.WriteLine("wait needs a number of seconds");
 			break;
 		case "kill" when enemy:
-			// The player's weapon hits with lethal damage.
-			enemy.gameObject.SendMessage("ApplyDamage", enemy.health, SendMessageOptions.DontRequireReceiver);
+			Scene.Kill(enemy);
 			break;
 		case "hit" when enemy:
-			enemy.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", objectives.player.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+			Scene.Hit(enemy, objectives.player);
 			break;
 		case "kill":
 		case "hit":
@@ -53,7 +52,7 @@ while ((line = Console.ReadLine()) != null)
 		.Select(p => p.gameObject.name + (p.GetComponent<Text>() ? " \"" + p.GetComponent<Text>().text + "\"" : ""));
 	Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "t={0:0.00} objective={1} shown=[{2}] enemies={3} hp={4} CompletedLevels={5}",
 		Time.time, ObjectivesManager.objectiveCounter, string.Join(", ", shown),
-		UnityEngine.Object.FindObjectsOfType<EnemyController>().Count(e => !e.isDead),
+		Scene.LiveEnemies().Length,
 		objectives.player.GetComponent<FPSPlayer>().hitPoints, PlayerPrefs.GetInt("CompletedLevels")));
 }
 return 0;

@@ -1,3 +1,4 @@
+using System.Linq;
 using Invector.CharacterController;
 using UnityEngine;
 using UnityEngine.UI;
@@ -91,6 +92,24 @@ public static class Scene {
 			objectives.levelObjects[level] = new LevelObject { levelObjectives = lastObjectives[level], levelTotalZombiesCount = waveCounts[level] * EnemiesPerWave };
 		}
 		return objectives;
+	}
+
+	/// <summary>The live enemies, the first spawned first.</summary>
+	public static EnemyController[] LiveEnemies()
+	{
+		return Object.FindObjectsOfType<EnemyController>().Where(e => !e.isDead).ToArray();
+	}
+
+	/// <summary>The player's weapon hits the enemy with lethal damage.</summary>
+	public static void Kill(EnemyController enemy)
+	{
+		enemy.gameObject.SendMessage("ApplyDamage", enemy.health, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>The enemy's hit trigger touches the player.</summary>
+	public static void Hit(EnemyController enemy, GameObject player)
+	{
+		enemy.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 	}
 
 	static GameObject Panel(GameObject canvas, string name)

@@ -1,6 +1,6 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 // The engine is static, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,27 +39,10 @@ public abstract class GameTest {
 		return objectives.transform.GetChild(level).GetChild(wave).GetComponent<EnemyManager>();
 	}
 
-	protected static EnemyController[] LiveEnemies()
-	{
-		return Object.FindObjectsOfType<EnemyController>().Where(e => !e.isDead).ToArray();
-	}
-
-	/// <summary>The player's weapon hits with lethal damage.</summary>
-	protected static void Kill(EnemyController enemy)
-	{
-		enemy.gameObject.SendMessage("ApplyDamage", enemy.health, SendMessageOptions.DontRequireReceiver);
-	}
-
 	protected static void ClearWave()
 	{
 		while (LiveEnemies().Length > 0)
 			Kill(LiveEnemies()[0]);
-	}
-
-	/// <summary>The enemy's hit trigger touches the player.</summary>
-	protected void Hit(EnemyController enemy)
-	{
-		enemy.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", objectives.player.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>Four hits of 25, half a second apart.</summary>
@@ -68,7 +51,7 @@ public abstract class GameTest {
 		for (int i = 0; i < 4; i++)
 		{
 			Engine.Step(0.5f);
-			Hit(LiveEnemies()[0]);
+			Hit(LiveEnemies()[0], objectives.player);
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using Invector.CharacterController;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// One test a job of the game.
@@ -54,12 +55,12 @@ public class JobTests : GameTest {
 	public void AnEnemysHitHurtsEitherKindOfPlayer()
 	{
 		PlayToFirstWave(1);
-		Hit(LiveEnemies()[0]);
+		Hit(LiveEnemies()[0], objectives.player);
 		Assert.Equal(75f, player.hitPoints);
 		vThirdPersonController thirdPerson = objectives.player.AddComponent<vThirdPersonController>();
 		thirdPerson.currentHealth = 100f;
-		Hit(LiveEnemies()[1]);
-		Hit(LiveEnemies()[1]);
+		Hit(LiveEnemies()[1], objectives.player);
+		Hit(LiveEnemies()[1], objectives.player);
 		Assert.Equal(75f, thirdPerson.currentHealth);
 	}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// The rules that the jobs rest on, where the job tests would miss a fault.
@@ -38,16 +39,16 @@ public class RuleTests : GameTest {
 	{
 		PlayToFirstWave(1);
 		EnemyController enemy = LiveEnemies()[0];
-		Hit(enemy);
+		Hit(enemy, objectives.player);
 		Engine.Step(0.2f);
-		Hit(enemy);
+		Hit(enemy, objectives.player);
 		Assert.Equal(75f, player.hitPoints);
 		Engine.Step(0.4f);
-		Hit(enemy);
+		Hit(enemy, objectives.player);
 		Assert.Equal(50f, player.hitPoints);
 		Engine.Step(0.6f);
 		Kill(enemy);
-		Hit(enemy);
+		Hit(enemy, objectives.player);
 		Assert.Equal(50f, player.hitPoints);
 	}
 
