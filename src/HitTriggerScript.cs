@@ -3,7 +3,7 @@ using System.Collections;
 using Invector.CharacterController;
 
 /// <summary>
-/// Hurts the player on contact, at most once per 0.5 s cooldown.
+/// Hurts the player on contact, at most once per 0.5 s cooldown, which disabling the object ends.
 /// </summary>
 public class HitTriggerScript : MonoBehaviour {
 
@@ -54,5 +54,6 @@ public class HitTriggerScript : MonoBehaviour {
 	void OnDisable()
 	{
 		StopAllCoroutines();
+		reset = false;
 	}
 }

@@ -46,10 +46,17 @@ public class RuleTests : GameTest {
 		Engine.Step(0.4f);
 		Hit(enemy, objectives.player);
 		Assert.Equal(50f, player.hitPoints);
+		// Disabled and enabled again within the cooldown, the hit trigger still hurts after it.
+		GameObject hitTrigger = enemy.transform.GetChild(0).gameObject;
+		hitTrigger.SetActive(false);
+		hitTrigger.SetActive(true);
+		Engine.Step(0.6f);
+		Hit(enemy, objectives.player);
+		Assert.Equal(25f, player.hitPoints);
 		Engine.Step(0.6f);
 		Kill(enemy);
 		Hit(enemy, objectives.player);
-		Assert.Equal(50f, player.hitPoints);
+		Assert.Equal(25f, player.hitPoints);
 	}
 
 	[Theory]
