@@ -17,8 +17,7 @@ class CAHeyzapInterstitial : AdNetwork {
 	/// Always returns false whatever the sceneID, and IsAdAvailable below does the same.
 	/// </summary>
 	public override bool showAd(int sceneID){
-		bool adShown = false;
-		return adShown;
+		return false;
 	}
 
 	public override bool IsAdAvailable(int sceneID) {

@@ -14,8 +14,7 @@ class CAHeyzapVideo : AdNetwork {
 	}
 
 	public override bool showAd(int sceneID){
-		bool adShown = false;
-		return adShown;
+		return false;
 	}
 
 	/// <summary>
