@@ -1009,7 +1009,7 @@ public class ObjectivesManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// This coroutine form is never started in the shown code. Invoke calls the parameterless
+    /// This coroutine form is never started. Invoke calls the parameterless
     /// overload instead.
     /// </summary>
     IEnumerator ObjectiveUpdater(float seconds)
